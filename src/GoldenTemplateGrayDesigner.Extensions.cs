@@ -1,0 +1,47 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using type = Amr.Type;
+using BravaRex.Amr;
+using convert = BravaRex.Amr.Convert;
+
+namespace BravaRex.Designers
+{
+    partial class GoldenTemplateGrayDesigner
+    {
+        /// <summary>
+        /// Retrieves a <see cref="GrayGoldenTemplate"/> model from the dialog.
+        /// </summary>
+        /// <returns>Return null if the training is unsuccessful or was
+        /// cancelled.</returns>
+        public GrayGoldenTemplate GetGoldenTemplateModel()
+        {
+            // Throws after disposal, since the editor window has been released by then.
+            AssertIsDisposed();
+
+            // Ensure that the dialog was accepted.
+            if (this.editor.DialogResult != DialogResult.OK)
+            {
+                // Null on cancel, regardless of what the editor holds.
+                return null;
+            }
+
+            // Null as well when the editor returns no data of the expected type.
+            return ((this.editor.GetData() as global::Amr.Data) is global::Amr.Data data) ?
+                data.ToGrayGoldenTemplate(true) :
+                null;
+        }
+
+        /// <summary>
+        /// Initializes the dialog with a <see cref="GrayGoldenTemplate"/> model.
+        /// </summary>
+        /// <param name="newModel">The new <see cref="GrayGoldenTemplate"/> to use with the dialog.</param>
+        public void SetGoldenTemplateModel(GrayGoldenTemplate newModel)
+        {
+            this.AssertIsDisposed();
+            // Converted and cached now; passed to the editor only just before the next showing. A
+            // null model is not guarded.
+            this.cachedModel = newModel.ToAmr(true);
+        }
+    }
+}
