@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using TallaRo.Data.Dialogs.ShapeRegion;
 using TallaRo.Data.Dialogs;
 using BravaRex.Amr;
-using ZENLEVIO.Forms;
+using FP.Forms;
 using TallaRoStudio.Data;
 
 namespace BravaRex.Designers

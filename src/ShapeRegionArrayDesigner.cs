@@ -47,7 +47,7 @@ namespace BravaRex.Designers {
             // The edited dialog data replaces the whole array rather than merging into it. The
             // converter is called with true here and false when loading, so the flag differs by
             // direction.
-            ShapeRegionArray = TallaRo.Interop.BravaRexAmrConverter.ConvertShapeRegionArray((Editor as TallaRo.Data.Dialogs.IDataDialog).GetData() as Amr.Data, true);
+            ShapeRegionArray = TallaRo.Interop.BravaRexAmrConverter.ConvertShapeRegionArray((Editor as TallaRo.Data.Dialogs.IDataDialog).GetData() as global::Amr.Data, true);
         } /// <summary>
         /// [Internal]
         /// <para>*Overriden event: OnBeforeShowDialog.</para>
@@ -55,7 +55,7 @@ namespace BravaRex.Designers {
         /// </summary>
         protected override void OnBeforeShowDialog() {
             base.OnBeforeShowDialog();
-            (Editor as TallaRo.Data.Dialogs.IDataDialog).SetData(ShapeRegionArray != null ? TallaRo.Interop.BravaRexAmrConverter.ToAmrList(ShapeRegionArray, false) : Amr.Type.Env.NewData("ShapeRegionArray"), Title);
+            (Editor as TallaRo.Data.Dialogs.IDataDialog).SetData(ShapeRegionArray != null ? TallaRo.Interop.BravaRexAmrConverter.ToAmrList(ShapeRegionArray, false) : global::Amr.Type.Env.NewData("ShapeRegionArray"), Title);
         }
         #endregion
     }

@@ -3,7 +3,7 @@ using System.Reflection;
 using System.IO;
 using System.Collections.Generic;
 using System.Linq;
-using AdaptiveVision.Data.Dialogs;
+using TallaRo.Data.Dialogs;
 using System.Windows.Forms;
 
 namespace BravaRex.Designers
@@ -27,7 +27,7 @@ namespace BravaRex.Designers
       {
         // Each read asks the dialogs library for its current list, so it reflects only the packs
         // loaded so far.
-        return AdaptiveVision.Data.Dialogs.Translator.GetLanguageSymbols();
+        return TallaRo.Data.Dialogs.Translator.GetLanguageSymbols();
       }
     }
 
@@ -68,7 +68,7 @@ namespace BravaRex.Designers
         if (stream == null)
           return false;
 
-        return AdaptiveVision.Data.Dialogs.Translator.LoadLanguageFromStream(stream, fileName);
+        return TallaRo.Data.Dialogs.Translator.LoadLanguageFromStream(stream, fileName);
       }
     }
 
@@ -78,7 +78,7 @@ namespace BravaRex.Designers
     /// <param name="languageSymbol">The symbol of the language such as 'en' or 'pl'.</param>
     public static void SelectLanguage(String languageSymbol)
     {
-      AdaptiveVision.Data.Dialogs.Translator.SetLanguageBySymbol(languageSymbol);
+      TallaRo.Data.Dialogs.Translator.SetLanguageBySymbol(languageSymbol);
     }
 
     /// <summary>
@@ -90,9 +90,9 @@ namespace BravaRex.Designers
       // Null is passed through to clear the callback; otherwise the delegate is wrapped in the
       // dialogs library's own delegate type.
       if (callback == null)
-        AdaptiveVision.Data.Dialogs.Translator.SetCustomTranslationCallback(null);
+        TallaRo.Data.Dialogs.Translator.SetCustomTranslationCallback(null);
       else
-        AdaptiveVision.Data.Dialogs.Translator.SetCustomTranslationCallback(new AdaptiveVision.Data.Dialogs.Translator.CustomTranslationCallback(callback.Invoke));
+        TallaRo.Data.Dialogs.Translator.SetCustomTranslationCallback(new TallaRo.Data.Dialogs.Translator.CustomTranslationCallback(callback.Invoke));
     }
   }
 }
