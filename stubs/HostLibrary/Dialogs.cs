@@ -36,7 +36,7 @@ namespace TallaRo.Data.Dialogs
         readonly Label title = new Label { Dock = DockStyle.Top };
         readonly Label message = new Label { Dock = DockStyle.Top };
         readonly TextBox text = new TextBox { Dock = DockStyle.Fill, Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Vertical };
-        readonly ListBox selectors = new ListBox { Dock = DockStyle.Right, Width = 240 };
+        readonly ListBox selectors = new ListBox { Dock = DockStyle.Right, Width = 240, HorizontalScrollbar = true };
         object data;
         bool hideSelectors;
 
