@@ -30,7 +30,7 @@ namespace Amr
             switch (value)
             {
                 case null: return "null";
-                case Array array when !(value is Data): return array.GetType().GetElementType().Name + "[" + array.Length + "]";
+                case Array array: return array.GetType().GetElementType().Name + "[" + array.Length + "]";
                 case IFormattable number: return number.ToString(null, CultureInfo.InvariantCulture);
                 default: return value.ToString();
             }
