@@ -14,13 +14,6 @@ namespace BravaRex.Designers.Tests
         static readonly CoordinateSystem2D Turned = new CoordinateSystem2D(new Point2D(5, 5), 90, 1);
         static readonly CoordinateSystem2D Scaled = new CoordinateSystem2D(new Point2D(0, 0), 0, 2);
 
-        static List<string> ShownTexts(Designer designer)
-        {
-            List<string> texts = null;
-            Dialogs.Close(designer.ShowDialog, false, form => texts = Dialogs.Texts(form));
-            return texts;
-        }
-
         [Fact]
         public void Every_background_reaches_the_dialog_and_the_first_is_default()
         {
@@ -29,7 +22,7 @@ namespace BravaRex.Designers.Tests
             using (var designer = new Point2DDesigner())
             {
                 designer.Backgrounds = new Image[] { first, second };
-                var texts = ShownTexts(designer);
+                var texts = Dialogs.ShownTexts(designer, false);
                 Assert.Contains("Image 64x48 (default)", texts);
                 Assert.Contains("Image 32x16", texts);
             }
@@ -94,17 +87,17 @@ namespace BravaRex.Designers.Tests
             {
                 var backgrounds = new Image[] { large };
                 designer.Backgrounds = backgrounds;
-                Assert.Contains("Image 64x48 (default)", ShownTexts(designer));
+                Assert.Contains("Image 64x48 (default)", Dialogs.ShownTexts(designer, false));
 
                 backgrounds[0] = small;
                 designer.Backgrounds = backgrounds;
-                Assert.Contains("Image 64x48 (default)", ShownTexts(designer));
+                Assert.Contains("Image 64x48 (default)", Dialogs.ShownTexts(designer, false));
 
                 designer.CoordinateSystems = new[] { Turned };
-                Assert.Contains("Image 32x16 (default)", ShownTexts(designer));
+                Assert.Contains("Image 32x16 (default)", Dialogs.ShownTexts(designer, false));
 
                 designer.Backgrounds = new Image[] { large };
-                Assert.Contains("Image 64x48 (default)", ShownTexts(designer));
+                Assert.Contains("Image 64x48 (default)", Dialogs.ShownTexts(designer, false));
             }
         }
 

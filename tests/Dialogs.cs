@@ -49,6 +49,16 @@ namespace BravaRex.Designers.Tests
         }
 
         /// <summary>
+        /// Shows the designer's dialog, closes it and returns the texts it showed.
+        /// </summary>
+        public static List<string> ShownTexts(Designer designer, bool accept)
+        {
+            List<string> texts = null;
+            Close(designer.ShowDialog, accept, form => texts = Texts(form));
+            return texts;
+        }
+
+        /// <summary>
         /// Every text that the window shows: captions, text boxes and list items of visible controls.
         /// </summary>
         public static List<string> Texts(Control control)

@@ -53,8 +53,7 @@ namespace BravaRex.Designers.Tests
             {
                 designer.SetOcrModel(model);
                 designer.Regions = new[] { Region(4, 3), Region(6, 2) };
-                List<string> texts = null;
-                Dialogs.Close(designer.ShowDialog, true, form => texts = Dialogs.Texts(form));
+                var texts = Dialogs.ShownTexts(designer, true);
                 Assert.Single(texts, t => t.StartsWith("Regions RegionArray ["));
                 Assert.Contains(texts, t => t.Contains("[Region { FrameWidth = 4, FrameHeight = 3, Pixels = Boolean[12] }, Region { FrameWidth = 6, FrameHeight = 2,"));
                 Assert.Equivalent(model, designer.GetOcrModel(), true);
@@ -98,8 +97,7 @@ namespace BravaRex.Designers.Tests
                 Assert.Single(resources.OfType<DisableUsingStaticRoi>());
 
                 designer.SetTextSegmentation(segmentation);
-                List<string> texts = null;
-                Dialogs.Close(designer.ShowDialog, true, form => texts = Dialogs.Texts(form));
+                var texts = Dialogs.ShownTexts(designer, true);
                 Assert.Contains(texts, t => t.StartsWith("inRoi Rectangle2DArray"));
                 Assert.Contains("inImage 16x8 (default)", texts);
                 Assert.Equivalent(segmentation, designer.GetTextSegmentation(), true);

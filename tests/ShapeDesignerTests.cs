@@ -149,7 +149,7 @@ namespace BravaRex.Designers.Tests
                 Assert.Equivalent(new ShapeRegion(Line), designer.ShapeRegion, strict: true);
 
                 designer.HideSelectors = true;
-                Dialogs.Close(designer.ShowDialog, false, form => texts = Dialogs.Texts(form));
+                texts = Dialogs.ShownTexts(designer, false);
                 Assert.DoesNotContain("EnableChangingEditorMode = False", texts);
                 Assert.Contains("Draw the region", texts);
             }
@@ -179,7 +179,7 @@ namespace BravaRex.Designers.Tests
                 Assert.Equivalent(edited, designer.Region, strict: true);
 
                 designer.HideSelectors = true;
-                Dialogs.Close(designer.ShowDialog, false, form => texts = Dialogs.Texts(form));
+                texts = Dialogs.ShownTexts(designer, false);
                 Assert.DoesNotContain("Image 4x3 (default)", texts);
             }
         }
