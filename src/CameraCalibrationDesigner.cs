@@ -159,7 +159,8 @@ namespace BravaRex.Designers
             // The plugin is released after the base class, which still reaches the form through
             // the plugin while disposing.
             base.Dispose(disposing);
-            this.editor?.Dispose();
+            if (disposing)
+                this.editor?.Dispose();
         }
 
         /// <summary>

@@ -616,7 +616,8 @@ namespace BravaRex.Designers
 		protected override void Dispose(bool disposing)
 		{
 			base.Dispose(disposing);
-			plugin?.Dispose();
+			if (disposing)
+				plugin?.Dispose();
 		}
 	}
 

@@ -151,7 +151,8 @@ namespace BravaRex.Designers
         {
             base.Dispose(disposing);
             // The editor window is released after the base class finishes its own disposal.
-            this.editor?.Dispose();
+            if (disposing)
+                this.editor?.Dispose();
         }
     }
 }

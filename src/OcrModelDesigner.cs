@@ -176,7 +176,8 @@ namespace BravaRex.Designers
         {
             base.Dispose(disposing);
             // The trainer, which also owns the window, is released after the base class disposes.
-            this.plugin?.Dispose();
+            if (disposing)
+                this.plugin?.Dispose();
         }
     }
 }

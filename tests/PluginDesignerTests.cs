@@ -132,6 +132,28 @@ namespace BravaRex.Designers.Tests
         }
 
         [Theory]
+        [InlineData(typeof(GoldenTemplateGrayDesigner))]
+        [InlineData(typeof(OcrModelDesigner))]
+        [InlineData(typeof(TextSegmentationDesigner))]
+        [InlineData(typeof(CameraCalibrationDesigner))]
+        public void Finalizer_leaves_the_plugin_window_alone(Type designerType)
+        {
+            // The designer is made and dropped on a thread of its own, so no live stack holds it.
+            Form window = null;
+            var thread = new System.Threading.Thread(() =>
+            {
+                var editor = ((Designer)Activator.CreateInstance(designerType)).Editor;
+                window = (editor as DataPlugin)?.Window ?? (Form)editor;
+            });
+            thread.Start();
+            thread.Join();
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            Assert.False(window.IsDisposed);
+            window.Dispose();
+        }
+
+        [Theory]
         [InlineData(typeof(GoldenTemplateEdgesDesigner), "CreateGoldenTemplateWindow")]
         [InlineData(typeof(GoldenTemplateGrayDesigner), "CreateGoldenTemplateWindow")]
         [InlineData(typeof(OcrModelDesigner), "PluginOcrTrain")]
