@@ -68,9 +68,7 @@ namespace BravaRex.Designers
       }
 
       // Gets the resource result by checking whether any of the embedded dlls has the same name as the requested one
-      string res = Assembly.GetExecutingAssembly().GetManifestResourceNames().FirstOrDefault(n => n.EndsWith(nameMatch.Groups[NamedGroupName].Value + DLL));
-      // Matching is by suffix, so a resource whose name merely ends with the requested name plus
-      // ".dll" also matches; the first one listed wins.
+      string res = Assembly.GetExecutingAssembly().GetManifestResourceNames().FirstOrDefault(n => n == typeof(AssemblyLoader).Namespace + "." + nameMatch.Groups[NamedGroupName].Value + DLL);
       if (String.IsNullOrEmpty(res))
         return null;
 

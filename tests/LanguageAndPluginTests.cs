@@ -59,6 +59,7 @@ namespace BravaRex.Designers.Tests
             var combo = AssemblyLoader.GetAssemblyFromResources("PluginEditCombo");
             Assert.Same(combo, AssemblyLoader.GetAssemblyFromResources("PluginEditCombo"));
             Assert.Null(AssemblyLoader.GetAssemblyFromResources("PluginMissing"));
+            Assert.Null(AssemblyLoader.GetAssemblyFromResources("ListSelector"));
         }
 
         /// <summary>
