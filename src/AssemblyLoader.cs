@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
 
 namespace BravaRex.Designers
@@ -55,6 +56,7 @@ namespace BravaRex.Designers
     /// </summary>
     /// <param name="name">The assembly name reference.</param>
     /// <returns>An exact <see cref="Assembly"/> instance.</returns>
+    [MethodImpl(MethodImplOptions.Synchronized)]
     public static Assembly GetAssemblyFromResources(String name)
     {
       // Regex for getting assembly name from string
@@ -91,8 +93,7 @@ namespace BravaRex.Designers
 
         Assembly newAssembly = Assembly.Load(data);
 
-        // The dictionary has no locking, so concurrent resolves may each load and store their own
-        // copy.
+        // The method is synchronized, so concurrent resolves share one copy of each assembly.
         loadedAssemblies[res] = newAssembly;
 
         return newAssembly;
