@@ -361,7 +361,7 @@ namespace BravaRex.Designers
 		public bool EnableChangingEditorMode
 		{
 			get { return enableChangingEditorMode; }
-			set { enableChangingEditorMode = value; }
+			set { enableChangingEditorMode = value; InvalidateResources(); }
 		}
 
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
@@ -433,7 +433,6 @@ namespace BravaRex.Designers
 		{
 			base.OnPopulateResources(resources);
 			// Added after the base resources, so it is rebuilt only when resources are dirty.
-			// Changing EnableChangingEditorMode alone does not mark them dirty.
 			resources.Add(new CustomResource("EnableChangingEditorMode", this.enableChangingEditorMode));
 		}
 
@@ -465,10 +464,10 @@ namespace BravaRex.Designers
 
 		protected override string DefaultTitle => "Text Segmentation Designer";
 
-		public Rectangle2D? Roi { get; set; }
-		public CoordinateSystem2D? RoiAlignment { get; set; }
+		public Rectangle2D? Roi { get; set { field = value; InvalidateResources(); } }
+		public CoordinateSystem2D? RoiAlignment { get; set { field = value; InvalidateResources(); } }
 
-		public bool ShowQuickSetupOnStartup { get; set; }
+		public bool ShowQuickSetupOnStartup { get; set { field = value; InvalidateResources(); } }
 
 		static TextSegmentationDesigner()
 		{

@@ -101,6 +101,9 @@ namespace BravaRex.Designers.Tests
                 Assert.Contains(texts, t => t.StartsWith("inRoi Rectangle2DArray"));
                 Assert.Contains("inImage 16x8 (default)", texts);
                 Assert.Equivalent(segmentation, designer.GetTextSegmentation(), true);
+
+                designer.Roi = null;
+                Assert.DoesNotContain(Dialogs.ShownTexts(designer, false), t => t.StartsWith("inRoi Rectangle2DArray"));
             }
         }
 

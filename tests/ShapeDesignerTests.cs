@@ -148,6 +148,8 @@ namespace BravaRex.Designers.Tests
                 Assert.Contains(texts, t => t.Contains("Angle = 90, Scale = 2 } (default)"));
                 Assert.Equivalent(new ShapeRegion(Line), designer.ShapeRegion, strict: true);
 
+                designer.EnableChangingEditorMode = true;
+                Assert.Contains("EnableChangingEditorMode = True", Dialogs.ShownTexts(designer, false));
                 designer.HideSelectors = true;
                 texts = Dialogs.ShownTexts(designer, false);
                 Assert.DoesNotContain("EnableChangingEditorMode = False", texts);
