@@ -143,9 +143,8 @@ namespace BravaRex.Designers
         /// <returns>A <see cref="DialogResult"/> representing the result of the dialog.</returns>
         protected override DialogResult OpenPluginDialog(IWin32Window owner = null)
         {
-            // The cast means owner must be a Control or null; any other IWin32Window
-            // implementation throws an invalid cast.
-            return this.editor.ShowDialog((Control)owner);
+            // An owner that is not a Control is not passed on, so the dialog then opens without one.
+            return this.editor.ShowDialog(owner as Control);
         }
 
         /// <summary>

@@ -287,6 +287,8 @@ namespace BravaRex.Designers
 
 		public void Dispose()
 		{
+			if (IsDisposed)
+				return;
 			Dispose(true);
 			GC.SuppressFinalize(this);
 		}
@@ -519,7 +521,8 @@ namespace BravaRex.Designers
 
 		public void SaveParameters(System.IO.Stream stream)
 		{
-			stream.Write(configData, 0, configData.Length);
+			if (configData != null)
+				stream.Write(configData, 0, configData.Length);
 		}
 
 		public TextSegmentation GetTextSegmentation()
@@ -607,9 +610,8 @@ namespace BravaRex.Designers
 
 		protected override DialogResult OpenPluginDialog(IWin32Window owner = null)
 		{
-			// The owner is cast to Control, so a non-null owner that is not a Control throws
-			// InvalidCastException.
-			return plugin.ShowDialog((Control)owner);
+			// An owner that is not a Control is not passed on, so the dialog then opens without one.
+			return plugin.ShowDialog(owner as Control);
 		}
 
 		protected override void Dispose(bool disposing)
@@ -673,7 +675,8 @@ namespace BravaRex.Designers
 		}
 		public void SaveParameters(System.IO.Stream stream)
 		{
-			stream.Write(ModelParameters, 0, ModelParameters.Length);
+			if (ModelParameters != null)
+				stream.Write(ModelParameters, 0, ModelParameters.Length);
 		}
 
 		public void ClearBackgroundImages()

@@ -49,8 +49,8 @@ namespace BravaRex.Designers
         /// <returns>A <see cref="DialogResult"/> representing the result of the dialog.</returns>
         protected override DialogResult OpenPluginDialog(IWin32Window owner = null)
         {
-            // The owner must be a Control or null, otherwise the cast throws.
-            return this.plugin.ShowDialog((Control)owner);
+            // An owner that is not a Control is not passed on, so the dialog then opens without one.
+            return this.plugin.ShowDialog(owner as Control);
         }
     }
 }
