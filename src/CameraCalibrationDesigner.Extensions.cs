@@ -29,7 +29,7 @@ namespace BravaRex.Designers
             }
 
             // A null is also returned when the editor holds no data of the expected type.
-            return ((this.editor.GetData() as Data) is Data data) ?
+            return (this.editor.GetData() is Data data) ?
                 data.ToRectificationMap(true) :
                 null;
         }

@@ -27,7 +27,7 @@ namespace BravaRex.Designers
             }
 
             // Null as well when the editor returns no data of the expected type.
-            return ((this.editor.GetData() as global::Amr.Data) is global::Amr.Data data) ?
+            return (this.editor.GetData() is global::Amr.Data data) ?
                 data.ToEdgeGoldenTemplate(true) :
                 null;
         }

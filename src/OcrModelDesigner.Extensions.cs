@@ -30,7 +30,7 @@ namespace BravaRex.Designers
             }
 
             // Null as well when the trainer holds no data of the expected type.
-            return ((this.plugin.GetData() as Data) is Data data) ?
+            return (this.plugin.GetData() is Data data) ?
                 data.ToOcrModel(true) :
                 null;
         }
