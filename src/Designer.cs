@@ -656,8 +656,7 @@ namespace BravaRex.Designers
 
 		public void LoadParameters(string fileName)
 		{
-			var data = System.IO.File.ReadAllBytes(fileName);
-			ModelParameters = data;
+			ModelParameters = System.IO.File.ReadAllBytes(fileName);
 		}
 		public void LoadParameters(byte[] bytes)
 		{
@@ -891,7 +890,7 @@ namespace BravaRex.Designers
 
 		public void ControlEdgeModelLimits(int? memoryLimit)
 		{
-			(this.Form as TallaRo.Data.Dialogs.EditModelWindow)?.ControlEdgeModelLimits(memoryLimit);
+			ModelWindow?.ControlEdgeModelLimits(memoryLimit);
 		}
 	}
 
@@ -912,7 +911,7 @@ namespace BravaRex.Designers
 			if (ModelWindow.DialogResult != DialogResult.OK)
 				return null;
 
-			if ((this.Form as TallaRo.Data.Dialogs.EditModelWindow)?.GetData() is global::Amr.Data data)
+			if (ModelWindow?.GetData() is global::Amr.Data data)
 				return BravaRex.Amr.Convert.ToEdgeModel(data, true);
 
 			return null;
@@ -936,7 +935,7 @@ namespace BravaRex.Designers
 			if (ModelWindow.DialogResult != DialogResult.OK)
 				return null;
 
-			if ((this.Form as TallaRo.Data.Dialogs.EditModelWindow)?.GetData() is global::Amr.Data data)
+			if (ModelWindow?.GetData() is global::Amr.Data data)
 				return BravaRex.Amr.Convert.ToEdgeModel2(data, true);
 
 			return null;
@@ -956,7 +955,7 @@ namespace BravaRex.Designers
 			if (ModelWindow.DialogResult != DialogResult.OK)
 				return null;
 
-			if ((this.Form as TallaRo.Data.Dialogs.EditModelWindow)?.GetData() is global::Amr.Data data)
+			if (ModelWindow?.GetData() is global::Amr.Data data)
 				return BravaRex.Amr.Convert.ToGrayModel(data, true);
 
 			return null;
@@ -976,7 +975,7 @@ namespace BravaRex.Designers
 			if (ModelWindow.DialogResult != DialogResult.OK)
 				return null;
 
-			if ((this.Form as TallaRo.Data.Dialogs.EditModelWindow)?.GetData() is global::Amr.Data data)
+			if (ModelWindow?.GetData() is global::Amr.Data data)
 				return BravaRex.Amr.Convert.ToGrayModel2(data, true);
 
 			return null;
