@@ -1,5 +1,5 @@
 using System;
-using regions = TallaRo.Data.Dialogs;
+using dialogs = TallaRo.Data.Dialogs;
 using converter = BravaRex.Amr.Convert;
 
 namespace BravaRex.Designers
@@ -15,7 +15,7 @@ namespace BravaRex.Designers
         {
             // Replaces the stored region with what the editor holds; the Region setter throws if
             // the designer is already disposed.
-            this.Region = converter.ToRegion((((this.Form as FP.Forms.DialogPluginForm).View as regions.PluginDialogEditRegions).GetData() as global::Amr.Data));
+            this.Region = converter.ToRegion(((this.Form as FP.Forms.DialogPluginForm).View as dialogs.PluginDialogEditRegions).GetData() as global::Amr.Data);
         }
 
         /// <summary>
@@ -28,7 +28,7 @@ namespace BravaRex.Designers
             // A null region is shown as a fresh empty Region rather than being converted.
             var data = this.Region != null ? converter.ToAmr(this.Region, false) : global::Amr.Type.Env.NewData("Region");
 
-            ((this.Form as FP.Forms.DialogPluginForm).View as regions.IDataDialog).SetData(data, "Region");
+            ((this.Form as FP.Forms.DialogPluginForm).View as dialogs.IDataDialog).SetData(data, "Region");
         }
     }
 }
