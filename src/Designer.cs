@@ -219,7 +219,7 @@ namespace BravaRex.Designers
 		}
 
 		/// <summary>
-		/// Handle here dialog opening. Note: InvalidOperationExpectation should be expected if the form 
+		/// Handle here dialog opening. Note: InvalidOperationException should be expected if the form 
 		/// will be disposed in the dialog.
 		/// </summary>
 		protected virtual DialogResult OpenPluginDialog(IWin32Window owner = null)
